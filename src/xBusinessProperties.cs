@@ -1,0 +1,12 @@
+namespace altaTec.XmlConfiguration
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    public class xBusinessProperties
+    {
+        public xBusinessProperties()
+        {
+        }
+    }
+}

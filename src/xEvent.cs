@@ -1,0 +1,59 @@
+using System;
+
+namespace altaTec.XmlConfiguration
+{
+    /// <summary>
+    /// Script event whose code is kept as the node's inner text and saved inside a CDATA section.
+    /// </summary>
+    public class xEvent : xObject, IObject
+    {
+        string eventType;
+        string code;
+        string type = "Event";
+
+        public xEvent()
+        {
+        }
+
+        public override void Init(System.Xml.XmlNode node)
+        {
+            base.Init(node);
+
+            eventType = node.Attributes["eventType"].InnerText;
+            // InnerText also picks up text from the CDATA section, so the code round-trips through
+            // Xml.
+            code = node.InnerText;
+        }
+
+        [System.ComponentModel.ReadOnly(true)]
+        public string Type
+        {
+            get
+            {
+                return this.type;
+            }
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        public string Xml
+        {
+            get
+            {
+                string xml = "<obj ";
+
+                xml += "type='Event' ";
+
+                xml += base.GetXml();
+
+                // Code that contains "]]>" would close the CDATA section early and corrupt the
+                // saved XML.
+                xml += "eventType='" + eventType + "'><![CDATA[";
+
+                xml += code;
+                xml += "]]></obj>";
+
+                return xml;
+            }
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using altaTec.Design;
+using System.ComponentModel;
+using System.Drawing.Design;
+
+namespace altaTec.XmlConfiguration
+{
+    public class xRichTextEditor : xControl, IControl, IObject
+    {
+        private string type = "RichTextEditor";
+        public xRichTextEditor()
+            : base() { }
+        #region IQueryControl 成员
+        
+          /// <summary>
+          /// Read-only type tag that names this control in the generated page definition.
+          /// </summary>
+          [ReadOnly(true)]
+        [DisplayName("控件类型")]
+        public string Type
+        {
+            get { return type; }
+        }
+
+        
+
+        #endregion
+
+        [Browsable(false)]
+        public string Xml
+        {
+            get
+            {
+                // Emits only the type and the shared base attributes; the rich text editor adds
+                // none of its own.
+                string xml = "<obj ";
+                xml += "type='RichTextEditor' ";
+                xml += base.GetXml();
+                xml += " />";
+                return xml;
+            }
+        }
+    }
+}

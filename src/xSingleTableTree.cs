@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using altaTec.Design;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Xml;
+using System.Windows.Forms.Design;
+using System.Windows.Forms;
+
+
+namespace altaTec.XmlConfiguration
+{
+    public class xSingleTableTree : xObject, IObject
+    {
+        private string type = "SingleTableTree";
+        private xDataEntity dataEntity = null;
+        private xTree tree = null;
+        private string rootNodeValue;
+        private string rootNodeText;
+        private List<xSingleTableTreeLayer> layers = new List<xSingleTableTreeLayer>();
+
+        public xSingleTableTree()
+            : base() { }
+        public override void Init(XmlNode node)
+        {
+            base.Init(node);
+            dataEntity = (xDataEntity)Page.CreateObject(node.Attributes["dataEntity"].InnerText);
+            tree = (xTree)Page.CreateObject(node.Attributes["tree"].InnerText);
+            // Each "layers" child element becomes one layer, in document order.
+            XmlNodeList nodeList = node.SelectNodes("layers");
+            // A missing root value defaults to "0" and a missing root text defaults to "root".
+            rootNodeValue=  node.Attributes["rootNodeValue"]==null ? "0" : node.Attributes["rootNodeValue"].InnerText;
+            rootNodeText = node.Attributes["rootNodeText"] == null ? "root" : node.Attributes["rootNodeText"].InnerText;
+            int len = nodeList.Count;
+            // The walk follows NextSibling from the first layer node, so any other element placed
+            // between layer nodes is read as a layer and may throw.
+            XmlNode lnode=nodeList[0];
+            xSingleTableTreeLayer layer=null;
+            for (int i = 0; i < len;i++ )
+            {
+                layer=new xSingleTableTreeLayer();
+                layer.DisplayField=lnode.Attributes["displayField"].InnerText;
+                layer.ValueField=lnode.Attributes["valueField"].InnerText;
+                layers.Add(layer);
+                lnode = lnode.NextSibling;
+            }
+   
+        }
+
+
+        #region 属性
+
+
+        [Editor(typeof(xSingleTableTreeLayerEditor), typeof(UITypeEditor))]
+        [DisplayName("关联对象")]
+        public List<xSingleTableTreeLayer> Layers
+        {
+            get { return layers;  }
+            set { layers = value ; }
+        
+        }
+
+
+        [Browsable(false)]
+        public xDataEntity DataEntity
+        {
+            get { return dataEntity; }
+            set { dataEntity = value; }
+        }
+
+
+
+        [Browsable(false)]
+        public xTree Tree
+        {
+            get { return tree; }
+            set { tree = value; }
+        }
+        [Browsable(false)]
+        public override string DependObjects
+        {
+            // Requires both the tree and the data entity to be set, or this throws.
+            get { return tree.Name + "," + dataEntity.Name; }
+        }
+
+        [DisplayName("控件类型")]
+        [ReadOnly(true)]
+        public string Type
+        {
+            get { return type; }
+        }
+
+
+        public string RootNodeValue
+        {
+            get { return rootNodeValue; }
+            set { rootNodeValue = value; }
+        }
+        public string RootNodeText
+        {
+            get { return rootNodeText; }
+            set { rootNodeText = value; }
+        }
+        #endregion
+
+        #region IObject 成员
+        
+        [Browsable(false)]
+        public string Xml
+        {
+            get
+            {
+                string xml = "<obj ";
+                xml += "type='SingleTableTree' ";
+                xml += base.GetXml();
+
+                xml += "dataEntity='" + dataEntity.Name + "' ";
+
+                xml += " rootNodeText='" + rootNodeText + "' ";
+                xml += " rootNodeValue='" + rootNodeValue + "' ";
+        
+                // Layers are written as child elements in list order, matching the order Init
+                // reads them back.
+                xml += "tree='" + tree.Name + "'>";
+                int len = layers.Count;
+                for (int i = 0; i < len; i++)
+                {
+                    xml+="<layers displayField='" + layers[i].DisplayField +"' valueField='"+layers[i].ValueField+"' />";
+                }
+                xml += "</obj>";
+                return xml;
+            }
+        }
+
+        #endregion
+    }
+}
