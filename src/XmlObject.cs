@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Xml;
 using System.Windows.Forms;
 using System.ComponentModel;
-using altaTec.Data.CollectionLoaders;
 using altaTec.Design;
 using System.Drawing.Design;
 namespace altaTec.XmlConfiguration

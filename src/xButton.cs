@@ -2,7 +2,6 @@ using System;
 using altaTec.Design;
 using System.ComponentModel;
 using System.Drawing.Design;
-using altaTec.XmlConfiguration.ControlEditor;
 using altaTec.XmlConfiguration;
 
 using System.Windows.Forms;
