@@ -90,7 +90,7 @@ namespace altaTec.XmlConfiguration
                     //创建关联数据实体
                     foreach(var field in dataEntity.Fields)
                     {
-                        if (field.FieldType == DataFieldType.EntityRelation)
+                        if (field.FieldType == DataFieldType.EntityRelation || field.FieldType == DataFieldType.Relation)
                         {
                             // A relation field with no target ID aborts the whole build.
                             if (field.RelationObjectID == "")
