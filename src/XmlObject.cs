@@ -537,8 +537,9 @@ namespace altaTec.XmlConfiguration
         {
             get
             {
-                // Reports the panel so it is kept while this drop-down exists.
-                return treePanel.Name;
+                // Reports the panel so it is kept while this drop-down exists; empty when there is
+                // none.
+                return treePanel == null ? "" : treePanel.Name;
             }
         }
 
@@ -632,8 +633,10 @@ namespace altaTec.XmlConfiguration
                 string text = "<obj ";
                 text += "type='RecursionTreeDropDown' ";
                 text += base.GetXml();
-                text += "treePanel='" + treePanel.Name + "' ";
-                text += "treeController='" + treeController.Name + "' ";
+                // An absent panel or controller is written as an empty attribute, which Init reads
+                // back as none.
+                text += "treePanel='" + (treePanel == null ? "" : treePanel.Name) + "' ";
+                text += "treeController='" + (treeController == null ? "" : treeController.Name) + "' ";
                 text += "boxWidth='" + boxWidth + "' ";
                 text += "boxHeight='" + boxHeight + "' ";
                 text += "hasIframe='"+hasIframe+"' ";
@@ -1082,7 +1085,9 @@ namespace altaTec.XmlConfiguration
         public override void Init(XmlNode node)
         {
             base.Init(node);
-            itemsDataEntity =(xDataEntity) Page.CreateObject(node.Attributes["itemsDataEntity"].InnerText);
+            // An empty itemsDataEntity, as Xml writes when none is set, leaves the field null.
+            if (((XmlElement)node).GetAttribute("itemsDataEntity") != "")
+                itemsDataEntity =(xDataEntity) Page.CreateObject(node.Attributes["itemsDataEntity"].InnerText);
             if (node.Attributes["relation"] != null)
                 relation = node.Attributes["relation"].InnerText;
             if (node.Attributes["valueField"] != null)

@@ -22,6 +22,11 @@ namespace altaTec.XmlConfiguration
         public override void Init(System.Xml.XmlNode node)
         {
             base.Init(node);
+            // Both fields are optional, as Xml leaves empty ones out.
+            if (node.Attributes["valueField"] != null)
+                valueField = node.Attributes["valueField"].InnerText;
+            if (node.Attributes["displayField"] != null)
+                displayField = node.Attributes["displayField"].InnerText;
 
             // The list is recreated on every Init, so calling Init again drops the earlier items.
             items = new List<IObject>();

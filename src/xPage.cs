@@ -101,6 +101,7 @@ namespace altaTec.XmlConfiguration
         {
             this.objects = new Dictionary<string, IObject>();
             
+            this.id = xmlDoc.DocumentElement.GetAttribute("id");
             this.description = xmlDoc.DocumentElement.GetAttribute("description");
             this.uiMode = xmlDoc.DocumentElement.GetAttribute("uiMode");
             this.customUITo = xmlDoc.DocumentElement.GetAttribute("customUITo");
@@ -321,8 +322,7 @@ namespace altaTec.XmlConfiguration
         }
 
         /// <summary>
-        /// Joins names with commas, for example "a,b". An empty list throws, as Substring(1) runs
-        /// on an empty string.
+        /// Joins names with commas, for example "a,b"; an empty list gives "".
         /// </summary>
         public string GetObjectsName(IList<IObject> objects)
         {
@@ -331,7 +331,7 @@ namespace altaTec.XmlConfiguration
             {
                 str += "," + objects[i].Name;
             }
-            str = str.Substring(1);
+            if (str != "") str = str.Substring(1);
             return str;
         }
         /// <summary>

@@ -121,9 +121,8 @@ namespace altaTec.XmlConfiguration
                 xml += "width='" + width + "' ";
                 xml += "height='" + height + "' ";
                 xml += "title='" + title + "' ";
-                // Buttons are written only when there are two or more, so a window with exactly
-                // one button loses it on save and reload.
-                if (buttons.Count > 1)
+                // Buttons are written only when there are any.
+                if (buttons.Count > 0)
                     xml += "buttons='" + this.GetButtonsName() + "' ";
                 //子项
                 xml += "item='" + item.Name + "' ";
@@ -142,10 +141,10 @@ namespace altaTec.XmlConfiguration
         {
             get
             {
-                // The dependency order is item, then buttons (only when there are more than one),
-                // then the toolbar.
+                // The dependency order is item, then buttons (when there are any), then the
+                // toolbar.
                 string xml = this.item.Name;
-                if (buttons.Count > 1)
+                if (buttons.Count > 0)
                     xml += "," + this.GetButtonsName();
                 if (toolbar != null)
                     xml += "," + this.toolbar.Name;
