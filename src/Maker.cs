@@ -104,24 +104,24 @@ namespace altaTec.XmlConfiguration
                             entities.Add(field.RelationObjectID, field.RelationObject);
                         }
                     }
+                }
 
-                    // Every added entity name must appear as a DataEntity in Properties.xml, or
-                    // the indexer throws KeyNotFoundException. A non-empty value names the parent
-                    // entity, which must also have been added.
-                    f = foreignKeys[item.Key];
-                    if (f != "")
-                    {
-                        // The stored parent name is replaced with the foreign key that the manager
-                        // resolves between the parent and child entity IDs.
-                        foreignKeys[item.Key] = manager.GetForeignKey(entityNameList[f], item.Value, dbOperator);
-                    }
+                // Every added entity name must appear as a DataEntity in Properties.xml, or
+                // the indexer throws KeyNotFoundException. A non-empty value names the parent
+                // entity, which must also have been added. This runs also for an entity that
+                // was already loaded as a relation.
+                f = foreignKeys[item.Key];
+                if (f != "")
+                {
+                    // The stored parent name is replaced with the foreign key that the manager
+                    // resolves between the parent and child entity IDs.
+                    foreignKeys[item.Key] = manager.GetForeignKey(entityNameList[f], item.Value, dbOperator);
                 }
             }
         }
         //初始化配置文件
         private void PropertiesInit()
         {
-            // The reader is never disposed, so the template file stays open until finalization.
             XmlReader propertiesXml = XmlReader.Create(templatesPath+"\\Functions\\"+templateGroup+"\\Properties.xml");
             pages = new List<string>();
             foreignKeys = new Dictionary<string, string>();
@@ -142,6 +142,7 @@ namespace altaTec.XmlConfiguration
                     foreignKeys.Add(dataEntityName, propertiesXml.Value);
                 }
             }
+            propertiesXml.Close();
         }
 
         /// <summary>
@@ -155,9 +156,8 @@ namespace altaTec.XmlConfiguration
             StreamReader srRead = new StreamReader(fsRead,Encoding.GetEncoding("gb2312"));// 创建读取流
             while (!srRead.EndOfStream)
             {
-                // ReadLine drops the line breaks, so the lines are joined with no separator. The
-                // file is read as GB2312.
-                doc.Append(srRead.ReadLine());
+                // The text is kept as it stands, line breaks included. The file is read as GB2312.
+                doc.Append(srRead.ReadToEnd());
             }
             srRead.Close(); // 关闭读取
             return doc.ToString();

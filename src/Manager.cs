@@ -85,9 +85,8 @@ namespace altaTec.XmlConfiguration
         /// </summary>
         public void Save()
         {
-            // This reads the pages field directly, so Pages must have been read first or this
-            // throws NullReferenceException.
-            for (int i = 0; i < pages.Count; i++)
+            // Reading Pages loads the pages first when they have not been read yet.
+            for (int i = 0; i < Pages.Count; i++)
             {
                 configurationFile.Save(businessId, pages[i].Name + ".xml", pages[i].PageXml);
             }

@@ -33,9 +33,10 @@ namespace altaTec.XmlConfiguration
             doc.Load(templatesPath + @"\Properties.xml");
             Template t = null;
             // Every child element of the root counts as a template, and each needs both a
-            // description and a name attribute.
+            // description and a name attribute. Comments and other nodes are skipped.
             for (int i = 0, count = doc.DocumentElement.ChildNodes.Count; i < count; ++i)
             {
+                if (!(doc.DocumentElement.ChildNodes[i] is System.Xml.XmlElement)) continue;
                 t = new Template();
                 t.Description = doc.DocumentElement.ChildNodes[i].Attributes["description"].InnerText;
                 t.Name = doc.DocumentElement.ChildNodes[i].Attributes["name"].InnerText;

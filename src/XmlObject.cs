@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using altaTec.Design;
 using System.Drawing.Design;
+using System.Security;
 namespace altaTec.XmlConfiguration
 {
     /// <summary>
@@ -262,7 +263,7 @@ namespace altaTec.XmlConfiguration
         {
             string text = "name='" + name + "' ";
             text += "id='" + id + "' ";
-            text += "description='" + description + "' ";
+            text += "description='" + SecurityElement.Escape(description) + "' ";
             text += "allowModify='" + allowModify + "' ";
             text += "parentName='" + parentName + "' ";
             // Optional attributes are written only when they differ from the Init defaults, so a
@@ -483,7 +484,7 @@ namespace altaTec.XmlConfiguration
         public override string GetXml()
         {
             string text = base.GetXml();
-            text += "label='" + Label + "' ";
+            text += "label='" + SecurityElement.Escape(Label) + "' ";
             text += "field='" + Field + "' ";
             text += "width='" + width + "' ";
             text += "height='" + height + "' ";
@@ -691,8 +692,8 @@ namespace altaTec.XmlConfiguration
                 xml += "type='Script' ";
                 xml += base.GetXml();
                 // The code goes inside CDATA, so characters such as < and & need no escaping. A
-                // code that itself contains "]]>" would end the section early.
-                xml+="><![CDATA[" + code + "]]></obj>";
+                // "]]>" in the code is split over two sections.
+                xml+="><![CDATA[" + (code ?? "").Replace("]]>", "]]]]><![CDATA[>") + "]]></obj>";
                 return xml; 
             }
         }
@@ -1326,7 +1327,7 @@ namespace altaTec.XmlConfiguration
                 text += "name='" + name + "' ";
                 text += "defaultValue='" + defaultValue + "' ";
                 text += "display='" + display + "' ";
-                text += "description='" + description + "' ";
+                text += "description='" + SecurityElement.Escape(description) + "' ";
                 text += "format='" + format + "' ";
                 text += "/>";
                 return text;
@@ -1488,7 +1489,7 @@ namespace altaTec.XmlConfiguration
                 {
                     // Columns are written inline from xGridColumn properties, using the attribute
                     // names that LoadXml is expected to read.
-                    text += "<columns header='" + columns[i].Header + "' editorType='" + columns[i].EditorType + "' filterType='" + columns[i].FilterType + "' displayField='" + columns[i].DisplayField + "' width='" + columns[i].Width + "' field='" + columns[i].Field + "' />";
+                    text += "<columns header='" + SecurityElement.Escape(columns[i].Header) + "' editorType='" + columns[i].EditorType + "' filterType='" + columns[i].FilterType + "' displayField='" + SecurityElement.Escape(columns[i].DisplayField) + "' width='" + columns[i].Width + "' field='" + SecurityElement.Escape(columns[i].Field) + "' />";
                 }
                 text+="</obj>";
                 return text; 

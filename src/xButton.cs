@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
+using System.Security;
  
 namespace altaTec.XmlConfiguration
 {
@@ -86,7 +87,7 @@ namespace altaTec.XmlConfiguration
                 string xml = "<obj ";
                 xml += "type='Button' ";
                 xml += base.GetXml();
-                xml += "text='" + text + "' ";
+                xml += "text='" + SecurityElement.Escape(text) + "' ";
                 // Optional attributes are written only when set, so absent ones round-trip as null
                 // through Init.
                 if (img != null)
@@ -96,9 +97,9 @@ namespace altaTec.XmlConfiguration
                 if (dataEntity != null)
                     xml += "dataEntity='" + dataEntity.Name + "' ";
                 xml += ">";
-                // The click script goes inside CDATA so that markup characters in it survive, but
-                // a script containing "]]>" would end the section early.
-                xml += "<click><![CDATA[" + click + "]]></click>";
+                // The click script goes inside CDATA so that markup characters in it survive; a
+                // "]]>" in it is split over two sections.
+                xml += "<click><![CDATA[" + (click ?? "").Replace("]]>", "]]]]><![CDATA[>") + "]]></click>";
                 xml += "</obj>";
                 return xml;
             }

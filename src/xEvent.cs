@@ -45,11 +45,10 @@ namespace altaTec.XmlConfiguration
 
                 xml += base.GetXml();
 
-                // Code that contains "]]>" would close the CDATA section early and corrupt the
-                // saved XML.
+                // A "]]>" in the code is split over two CDATA sections, which read back as one text.
                 xml += "eventType='" + eventType + "'><![CDATA[";
 
-                xml += code;
+                xml += (code ?? "").Replace("]]>", "]]]]><![CDATA[>");
                 xml += "]]></obj>";
 
                 return xml;

@@ -4,6 +4,7 @@ using System.Xml;
 using altaTec.Design;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
+using System.Security;
 
 namespace altaTec.XmlConfiguration
 {
@@ -96,8 +97,9 @@ namespace altaTec.XmlConfiguration
             set { editorType = Enum.GetName(typeof(ControlType), value); }
             get
             {
-                // Parsing is case-insensitive, but an empty or unknown editorType throws
-                // ArgumentException, which happens when the attribute was absent.
+                // Parsing is case-insensitive; an absent or empty editorType reads as TextBox, and
+                // an unknown one throws ArgumentException.
+                if (string.IsNullOrEmpty(editorType)) return ControlType.TextBox;
                 object obj = Enum.Parse(typeof(ControlType), editorType, true);
                 return (ControlType)obj;
             }
@@ -109,6 +111,7 @@ namespace altaTec.XmlConfiguration
         {
             set { filterType = Enum.GetName(typeof(ControlType), value); }
             get { 
+                if (string.IsNullOrEmpty(filterType)) return ControlType.TextBox;
                 object obj = Enum.Parse(typeof(ControlType), filterType, true);
                 return (ControlType)obj;
             }
@@ -131,12 +134,12 @@ namespace altaTec.XmlConfiguration
             get
             {
                 string xml = "<column ";
-                xml += "header='" + header + "' ";
+                xml += "header='" + SecurityElement.Escape(header) + "' ";
                 xml += "width='" + width + "' ";
-                xml += "field='" + field + "' ";
+                xml += "field='" + SecurityElement.Escape(field) + "' ";
                 xml += "editorType='" + editorType + "' ";
                 xml += "filterType='" + filterType + "' ";
-                xml += "displayField='" + displayField + "' ";
+                xml += "displayField='" + SecurityElement.Escape(displayField) + "' ";
                 xml += "/>";
                 return xml;
             }

@@ -2,6 +2,7 @@ using System;
 
 using System.Xml;
 using System.ComponentModel;
+using System.Security;
 namespace altaTec.XmlConfiguration
 {
     /// <summary>
@@ -109,7 +110,7 @@ namespace altaTec.XmlConfiguration
                 xml += "toolbar='" + this.toolbar.Name + "' ";
                 xml += "width='" + this.width + "' ";
                 xml += "height='" + this.height + "' ";
-                xml += "title='" + this.title + "' ";
+                xml += "title='" + SecurityElement.Escape(this.title) + "' ";
                 xml += "/>";
                 return xml;
             }

@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using System.Design;
 using System.Windows.Forms;
 using System.Xml;
+using System.Security;
 namespace altaTec.XmlConfiguration
 {
     /// <summary>
@@ -33,8 +34,7 @@ namespace altaTec.XmlConfiguration
             rootNodeValue = node.Attributes["rootNodeValue"]==null?"0":node.Attributes["rootNodeValue"].InnerText;
             rootNodeText = node.Attributes["rootNodeText"]==null?"root":node.Attributes["rootNodeText"].InnerText;
             int len = nodes.Count;
-            // Layers are read as consecutive siblings starting at the first layers element, so
-            // they must be adjacent with nothing between them.
+            // Layers are read in the order of the layers elements; other nodes are skipped.
             XmlNode curNode = nodes[0];
             xMultiTableTreeLayer layer = null;
             for (int i = 0; i < len; i++)
@@ -45,7 +45,7 @@ namespace altaTec.XmlConfiguration
                 layer.ForeignKeyField = curNode.Attributes["foreignKeyField"].InnerText;
                 layer.DataEntity = (xDataEntity)Page.CreateObject(curNode.Attributes["dataEntity"].InnerText);
                 layers.Add(layer);
-                curNode = curNode.NextSibling;
+                curNode = nodes[i + 1];
             }
             
         }
@@ -112,7 +112,7 @@ namespace altaTec.XmlConfiguration
                 string xml = "<obj ";
                 xml += "type='MultiTableTree' ";
                 xml += base.GetXml();
-                xml += " rootNodeText='" + this.rootNodeText + "' ";
+                xml += " rootNodeText='" + SecurityElement.Escape(this.rootNodeText) + "' ";
                 xml += " rootNodeValue='" + this.rootNodeValue + "' ";
                 // Layers are written as children, so this element is closed with a separate end
                 // tag rather than self-closed.

@@ -11,6 +11,7 @@ using altaTec.Data;
 using altaTec.DAL;
 using System.Windows.Forms;
 using System.Design;
+using System.Security;
 namespace altaTec.XmlConfiguration
 {
     /// <summary>
@@ -94,8 +95,8 @@ namespace altaTec.XmlConfiguration
             }
         }
         /// <summary>
-        /// Builds every top-level obj element into a typed object. Throws if the root has no obj
-        /// child, since the first node is read before the loop checks for null.
+        /// Builds every top-level obj element into a typed object. A root with no obj child gives
+        /// an empty page.
         /// </summary>
         public void Load()
         {
@@ -111,13 +112,13 @@ namespace altaTec.XmlConfiguration
             IObject obj = null;
             // Read before the loop only to fail early on a missing type attribute; the value is
             // read again inside the loop.
-            string type = node.Attributes["type"].InnerText;
+            string type = node == null ? null : node.Attributes["type"].InnerText;
             while (node != null)
             {
                 // An object may already be present because an earlier object's Init pulled it in
                 // through CreateObject, so a later element with that name is skipped, not added
                 // twice.
-                if (!objects.ContainsKey(node.Attributes["name"].InnerText))
+                if (node.Name == "obj" && !objects.ContainsKey(node.Attributes["name"].InnerText))
                 {
                     type = node.Attributes["type"].InnerText;
                     obj = GetObject(type);
@@ -125,8 +126,8 @@ namespace altaTec.XmlConfiguration
                     objects.Add(obj.Name, obj);
                 }
 
-                // Walks siblings, not the selected list, so every following sibling is visited and
-                // each must carry name and type attributes.
+                // Walks siblings, not the selected list; comments and other elements among them
+                // are skipped.
                 node = node.NextSibling;
             }
         }
@@ -231,16 +232,14 @@ namespace altaTec.XmlConfiguration
         /// </summary>
         public string PageXml
         {
-            // Attribute values are concatenated without escaping, so a description holding a quote
-            // or an angle bracket yields malformed XML.
             get
             {
                 XmlDocument doc = new XmlDocument();
                 StringBuilder sbuilder = new StringBuilder();
                 sbuilder.Append("<?xml version='1.0' encoding='utf-8'?>");
-                sbuilder.Append("<page id='" + id + "' uiMode='" + uiMode + "'");
-                sbuilder.Append(" customUITo='" + customUITo + "'");
-                sbuilder.Append(" description='" + description + "'>");
+                sbuilder.Append("<page id='" + SecurityElement.Escape(id) + "' uiMode='" + SecurityElement.Escape(uiMode) + "'");
+                sbuilder.Append(" customUITo='" + SecurityElement.Escape(customUITo) + "'");
+                sbuilder.Append(" description='" + SecurityElement.Escape(description) + "'>");
 
 
                 // Objects come out dependency-first, so a reloaded page finds each referenced

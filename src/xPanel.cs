@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml;
 using System.Windows.Forms;
+using System.Security;
 
 namespace altaTec.XmlConfiguration
 {
@@ -98,7 +99,7 @@ namespace altaTec.XmlConfiguration
                 xml += GetXml();
                 xml += "width='" + width + "' ";
                 xml += "height='" + height + "' ";
-                xml += "title='" + title + "' ";
+                xml += "title='" + SecurityElement.Escape(title) + "' ";
 
                 //子项
                 xml += "item='" + item.Name + "' ";

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Xml;
+using System.Security;
 
 namespace altaTec.XmlConfiguration
 {
@@ -137,7 +138,7 @@ namespace altaTec.XmlConfiguration
                 xml += "type='RecursionTree' ";
                 xml += GetXml();
                 xml += "rootNodeValue='" + rootNodeValue + "' ";
-                xml += "rootNodeText='" + rootNodeText + "' ";
+                xml += "rootNodeText='" + SecurityElement.Escape(rootNodeText) + "' ";
                 xml += "primaryKeyField='" + primaryKeyField + "' ";
                 xml += "foreignKeyField='" + foreignKeyField + "' ";
                 xml += "displayField='" + displayField + "' ";

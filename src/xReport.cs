@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;
 using System.Xml;
+using System.Security;
  
 namespace altaTec.XmlConfiguration
 {
@@ -147,15 +148,13 @@ namespace altaTec.XmlConfiguration
         {
             get
             {
-                // Attribute values are joined as raw text between single quotes, so a value
-                // containing a quote or an ampersand yields malformed XML.
                 string xml = "<obj ";
                 xml += "type='Report' ";
                 xml += base.GetXml();
                 xml += "width='" + width + "' ";
                 xml += "height='" + height + "' ";
                 xml += "reportId='" + reportId + "' ";
-                xml += "inputParams='" + inputParams + "' ";
+                xml += "inputParams='" + SecurityElement.Escape(inputParams) + "' ";
                 if (bindingList != "")
                     xml += "bindingList='" + bindingList + "' ";
                 if (form != null)

@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using System.Xml;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;
+using System.Security;
 
 
 namespace altaTec.XmlConfiguration
@@ -32,8 +33,7 @@ namespace altaTec.XmlConfiguration
             rootNodeValue=  node.Attributes["rootNodeValue"]==null ? "0" : node.Attributes["rootNodeValue"].InnerText;
             rootNodeText = node.Attributes["rootNodeText"] == null ? "root" : node.Attributes["rootNodeText"].InnerText;
             int len = nodeList.Count;
-            // The walk follows NextSibling from the first layer node, so any other element placed
-            // between layer nodes is read as a layer and may throw.
+            // Only the layer nodes are read; any other node between them is skipped.
             XmlNode lnode=nodeList[0];
             xSingleTableTreeLayer layer=null;
             for (int i = 0; i < len;i++ )
@@ -42,7 +42,7 @@ namespace altaTec.XmlConfiguration
                 layer.DisplayField=lnode.Attributes["displayField"].InnerText;
                 layer.ValueField=lnode.Attributes["valueField"].InnerText;
                 layers.Add(layer);
-                lnode = lnode.NextSibling;
+                lnode = nodeList[i + 1];
             }
    
         }
@@ -116,7 +116,7 @@ namespace altaTec.XmlConfiguration
 
                 xml += "dataEntity='" + dataEntity.Name + "' ";
 
-                xml += " rootNodeText='" + rootNodeText + "' ";
+                xml += " rootNodeText='" + SecurityElement.Escape(rootNodeText) + "' ";
                 xml += " rootNodeValue='" + rootNodeValue + "' ";
         
                 // Layers are written as child elements in list order, matching the order Init
@@ -125,7 +125,7 @@ namespace altaTec.XmlConfiguration
                 int len = layers.Count;
                 for (int i = 0; i < len; i++)
                 {
-                    xml+="<layers displayField='" + layers[i].DisplayField +"' valueField='"+layers[i].ValueField+"' />";
+                    xml+="<layers displayField='" + SecurityElement.Escape(layers[i].DisplayField) +"' valueField='"+SecurityElement.Escape(layers[i].ValueField)+"' />";
                 }
                 xml += "</obj>";
                 return xml;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml;
+using System.Security;
 
 namespace altaTec.XmlConfiguration
 {
@@ -96,7 +97,7 @@ namespace altaTec.XmlConfiguration
                 {
                     // Unlike the other objects, tabs are written as child elements, so the element
                     // is not self-closing.
-                    xml += "<items title='" + items[i].Title + "' item='" + items[i].Item.Name + "' />";
+                    xml += "<items title='" + SecurityElement.Escape(items[i].Title) + "' item='" + items[i].Item.Name + "' />";
                 }
 
                 xml += "</obj>";

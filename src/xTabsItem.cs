@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Security;
 
 namespace altaTec.XmlConfiguration
 {
@@ -34,7 +35,7 @@ namespace altaTec.XmlConfiguration
             get
             {
                 string xml = "<items ";
-                xml += "title='" + this.title + "' ";
+                xml += "title='" + SecurityElement.Escape(this.title) + "' ";
                 // Item must be set before Xml is read, as its Name is dereferenced.
                 xml += "item='" + this.item.Name + "' ";
                 xml += "/>";

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml;
+using System.Security;
 
 namespace altaTec.XmlConfiguration
 {
@@ -120,7 +121,7 @@ namespace altaTec.XmlConfiguration
                 xml += GetXml();
                 xml += "width='" + width + "' ";
                 xml += "height='" + height + "' ";
-                xml += "title='" + title + "' ";
+                xml += "title='" + SecurityElement.Escape(title) + "' ";
                 // Buttons are written only when there are any.
                 if (buttons.Count > 0)
                     xml += "buttons='" + this.GetButtonsName() + "' ";

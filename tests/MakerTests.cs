@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text;
 using altaTec.Data;
 using altaTec.DAL;
 using altaTec.Design;
@@ -24,6 +26,7 @@ namespace altaTec.XmlConfiguration.Tests
             Assert.Contains("type='RecursionTreeDropDown' name='edit_e_3'", edit);
             Assert.Contains("name='leaveGrid_form'", Stored(db, "EmpList.xml"));
             Assert.Contains("<title>员工列表</title>", Stored(db, "EmpList.html"));
+            Assert.Equal(File.ReadAllText(Path.Combine(TestDb.TemplatesPath, "Functions", "Staff", "EmpList.html"), Encoding.GetEncoding("gb2312")), Stored(db, "EmpList.html"));
             Assert.Equal(Stored(db, "EmpList.html"), Stored(db, "EmpList.html.standard"));
             Assert.Contains("<page title=\"员工编辑\" name=\"EmpEdit\" />", Stored(db, "Properties.xml"));
         }
@@ -79,6 +82,16 @@ namespace altaTec.XmlConfiguration.Tests
             Assert.Equal("EmpID", ((xDataEntity)page.Objects["Leave"]).ForeignKey);
             Assert.Equal("", ((xDataEntity)page.Objects["Emp"]).ForeignKey);
             Assert.Equal("EmpID_", ((xGrid)page.Objects["leaveGrid"]).Columns[0].DisplayField);
+
+            // Leave is loaded first as a relation of Emp here, and still gets its foreign key.
+            db = TestDb.Create();
+            db.ExecuteNonQuery(File.ReadAllText(Path.Combine(TestDb.BaseDir, "entities.sql")));
+            db.ExecuteNonQuery("insert into _A02 (C01, C02, C03, C04, C05, C06, C10, C11, C12, C14) values ('3', 'LastLeaveID', '最近请假', 'Int', 'Relation', 'false', 'TextBox', 'TextBox', '', '4')");
+            Maker maker = new Maker(db, "b1", TestDb.TemplatesPath, "Staff");
+            maker.AddEntityName("Emp", "3");
+            maker.AddEntityName("Leave", "4");
+            maker.CreateEntities(db);
+            Assert.Equal("EmpID", ((xDataEntity)maker.GetPage("EmpList").Objects["Leave"]).ForeignKey);
         }
 
         [Fact]

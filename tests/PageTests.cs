@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using altaTec.Data;
 using altaTec.DAL;
+using altaTec.Design;
 using Xunit;
 
 namespace altaTec.XmlConfiguration.Tests
@@ -121,6 +122,23 @@ namespace altaTec.XmlConfiguration.Tests
             Assert.Contains(page.RootObjects, o => o.Name == "we");
             Assert.Equal(new[] { "bar", "save" }, page.GetObjectsByName("bar,save").Select(o => o.Name));
             Assert.Empty(page.GetObjectsByName(""));
+            Assert.Empty(Load("<page id='p' uiMode='' customUITo='' description=''/>").Objects);
+        }
+
+        [Fact]
+        public void TextWithQuotesAndMarkupRoundTrips()
+        {
+            const string text = "O&apos;Brien &amp; &lt;Co&gt; ";
+            string xml = AllTypes.Replace("<![CDATA[", "<![CDATA[a[b[0]]]]><![CDATA[>1 ");
+            foreach (string attribute in new[] { "<page id='", "uiMode='", "description='", "text='", "header='", "label='", "title='", "rootNodeText='", "inputParams='" })
+                xml = xml.Replace(attribute, attribute + text);
+            xPage page = Load(xml);
+            Assert.Equal(CanonObjects(xml), CanonObjects(page.PageXml));
+
+            ((xGrid)page.Objects["grid"]).Columns.Add(new xGridColumn { Header = "O'Brien", Field = "Name" });
+            xGridColumn added = ((xGrid)Load(page.PageXml).Objects["grid"]).Columns[1];
+            Assert.Equal("O'Brien", added.Header);
+            Assert.Equal(ControlType.TextBox, added.EditorType);
         }
             [Fact]
         public void RowEditFormFollowsAllowEdit()
