@@ -9,5 +9,13 @@ namespace altaTec.XmlConfiguration
         public static xSingleTableTree currentSingleTableTree = null;
         public static xGrid currentGrid = null;
         public static xDataEntity currentDataEntity = null;
+        /// <summary>
+        /// Text for a CDATA section: a "]]>" in it is split over two sections, which read back as
+        /// one text. Null gives "".
+        /// </summary>
+        public static string EscapeCData(string text)
+        {
+            return (text ?? "").Replace("]]>", "]]]]><![CDATA[>");
+        }
     }
 }

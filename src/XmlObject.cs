@@ -693,7 +693,7 @@ namespace altaTec.XmlConfiguration
                 xml += base.GetXml();
                 // The code goes inside CDATA, so characters such as < and & need no escaping. A
                 // "]]>" in the code is split over two sections.
-                xml+="><![CDATA[" + (code ?? "").Replace("]]>", "]]]]><![CDATA[>") + "]]></obj>";
+                xml+="><![CDATA[" + Common.EscapeCData(code) + "]]></obj>";
                 return xml; 
             }
         }

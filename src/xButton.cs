@@ -99,7 +99,7 @@ namespace altaTec.XmlConfiguration
                 xml += ">";
                 // The click script goes inside CDATA so that markup characters in it survive; a
                 // "]]>" in it is split over two sections.
-                xml += "<click><![CDATA[" + (click ?? "").Replace("]]>", "]]]]><![CDATA[>") + "]]></click>";
+                xml += "<click><![CDATA[" + Common.EscapeCData(click) + "]]></click>";
                 xml += "</obj>";
                 return xml;
             }

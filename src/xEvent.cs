@@ -48,7 +48,7 @@ namespace altaTec.XmlConfiguration
                 // A "]]>" in the code is split over two CDATA sections, which read back as one text.
                 xml += "eventType='" + eventType + "'><![CDATA[";
 
-                xml += (code ?? "").Replace("]]>", "]]]]><![CDATA[>");
+                xml += Common.EscapeCData(code);
                 xml += "]]></obj>";
 
                 return xml;
