@@ -18,7 +18,7 @@ namespace altaTec.XmlConfiguration
         /// <summary>
         /// Backing field for DisplayField; the property grid edits it through xDataFieldEditor.
         /// </summary>
-        private string diplayField;
+        private string displayField;
         /// <summary>
         /// 显示字段
         /// </summary>
@@ -26,8 +26,8 @@ namespace altaTec.XmlConfiguration
         [DisplayName("显示字段")]
         public string DisplayField
         {
-            get { return diplayField; }
-            set { diplayField = value; }
+            get { return displayField; }
+            set { displayField = value; }
         }
         private string foreignKeyField;
         /// <summary>

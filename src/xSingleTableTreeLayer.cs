@@ -13,15 +13,15 @@ namespace altaTec.XmlConfiguration
         /// <summary>
         /// Field picked through the data field editor; nothing checks that it exists.
         /// </summary>
-        string diplayField;
+        string displayField;
         string valueField;
         
         [DisplayName("显示字段")]
         [Editor(typeof(xDataFieldEditor), typeof(UITypeEditor))]         
         public string DisplayField
         {
-            set { diplayField = value; }
-            get { return diplayField; }
+            set { displayField = value; }
+            get { return displayField; }
         }
 
         [DisplayName("值字段")]
