@@ -106,8 +106,8 @@ namespace altaTec.XmlConfiguration
                             break;
                     }
                 }
-                form.Items.Add((IObject)control);
-                form.Page.Objects.Add(control.Name,(IObject)control);
+                form.Items.Add(control);
+                form.Page.Objects.Add(control.Name,control);
                 i++;
             }
         }
@@ -117,10 +117,8 @@ namespace altaTec.XmlConfiguration
         /// </summary>
         public void CreateGridEditControls(xForm form,xGrid grid)
         {
-            string entityname=form.DataEntity.Name;
             string fname = form.Name;
             IControl control=null;
-            string itemstype=form.ItemsType;
             int i = 0;
             foreach (xGridColumn column in grid.Columns)
             {
@@ -139,8 +137,8 @@ namespace altaTec.XmlConfiguration
                 control.Height = "25";
                 control.IsRender = form.IsRender;
                 control.CreatorName = grid.Name;
-                form.Items.Add((IObject)control);
-                form.Page.Objects.Add(control.Name, (IObject)control);
+                form.Items.Add(control);
+                form.Page.Objects.Add(control.Name, control);
                 i++;
             }
         }
@@ -204,7 +202,7 @@ namespace altaTec.XmlConfiguration
                 dataEntity.Fields.Add(xField);
             }
             ((xComboBox)control).ItemsDataEntity = dataEntity;
-            page.Objects.Add(dataEntity.Name, (IObject)dataEntity);
+            page.Objects.Add(dataEntity.Name, dataEntity);
         }
 
         private void CreateDataSetDropDownItems(xPage page, IDictionary<string, DataEntity> dataEntities, IDictionary<string, string> dataEntityNameList, IControl control, DataField dataField)
@@ -402,9 +400,7 @@ namespace altaTec.XmlConfiguration
         {
            
             string fullclassname = "altaTec.XmlConfiguration.x" + controlType;
-            IControl ctrl = (IControl)System.Reflection.Assembly.Load("altaTec.XmlConfiguration").CreateInstance(fullclassname);
-
-            return ctrl;
+            return (IControl)System.Reflection.Assembly.Load("altaTec.XmlConfiguration").CreateInstance(fullclassname);
         }
     }
 

@@ -171,7 +171,7 @@ namespace altaTec.XmlConfiguration
             //加载模板
             XmlDocument templateXmlDoc = new XmlDocument();
             templateXmlDoc.XmlResolver = null;
-            templateXmlDoc.Load(templatesPath + "\\Functions\\" + templateGroup + "\\" + templatePageName + ".xml"); ;
+            templateXmlDoc.Load(templatesPath + "\\Functions\\" + templateGroup + "\\" + templatePageName + ".xml");
             //创建页对象
             xPage page = new xPage(templateXmlDoc);
             //装载页
@@ -179,20 +179,17 @@ namespace altaTec.XmlConfiguration
             page.ID = GetGuid();
             IObject iObj = null;
             IList<string> objNameList = new List<string>();
-            string key;
             // Keys are copied first so the loop can handle each object without enumerating
             // page.Objects while it is in use.
             foreach(string item in page.Objects.Keys)
             {
-                key = item;
-                objNameList.Add(key);
+                objNameList.Add(item);
             }
 
             foreach (string item in objNameList)
             {
-                key = item;
                 //得到对象
-                iObj = page.Objects[key];
+                iObj = page.Objects[item];
                 // Every object gets a fresh GUID, so each call yields new IDs even for the same
                 // template.
                 iObj.ID = GetGuid();

@@ -46,8 +46,7 @@ namespace altaTec.XmlConfiguration
             get
             {
                 // Empty when there is no panel; AddOrderObjects skips empty names.
-                string depends = this.gridPanel == null ? "" : this.gridPanel.Name;
-                return depends;
+                return this.gridPanel == null ? "" : this.gridPanel.Name;
             }
         }
         public string ValueField

@@ -100,8 +100,7 @@ namespace altaTec.XmlConfiguration
                 // Parsing is case-insensitive; an absent or empty editorType reads as TextBox, and
                 // an unknown one throws ArgumentException.
                 if (string.IsNullOrEmpty(editorType)) return ControlType.TextBox;
-                object obj = Enum.Parse(typeof(ControlType), editorType, true);
-                return (ControlType)obj;
+                return (ControlType)Enum.Parse(typeof(ControlType), editorType, true);
             }
         }
         /// <summary>
@@ -112,8 +111,7 @@ namespace altaTec.XmlConfiguration
             set { filterType = Enum.GetName(typeof(ControlType), value); }
             get { 
                 if (string.IsNullOrEmpty(filterType)) return ControlType.TextBox;
-                object obj = Enum.Parse(typeof(ControlType), filterType, true);
-                return (ControlType)obj;
+                return (ControlType)Enum.Parse(typeof(ControlType), filterType, true);
             }
         }
         /// <summary>

@@ -66,8 +66,7 @@ namespace altaTec.XmlConfiguration
 
         protected override CollectionEditor.CollectionForm CreateCollectionForm()
         {
-            CollectionEditor.CollectionForm f = base.CreateCollectionForm();
-            return f;
+            return base.CreateCollectionForm();
         }
     }
 }

@@ -43,8 +43,7 @@ namespace altaTec.XmlConfiguration
         {
             get
             {
-                string depends = this.grid.Name + "," + this.toolbar.Name;
-                return depends;
+                return this.grid.Name + "," + this.toolbar.Name;
             }
         }
         [Browsable(false)]

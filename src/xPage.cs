@@ -187,10 +187,8 @@ namespace altaTec.XmlConfiguration
                 IDictionary<string, IObject> orderObjects = new Dictionary<string, IObject>();
 
                 IList<string> toRemove = new List<string>();
-                string key;
-                foreach (string sKey in objects.Keys)
+                foreach (string key in objects.Keys)
                 {
-                    key = sKey;
                     // Objects that have a creator are dropped here and rebuilt by their owner's
                     // CreateObjects below, so each read starts from fresh generated children.
                     if (objects[key].CreatorName != null)
@@ -204,9 +202,8 @@ namespace altaTec.XmlConfiguration
 
                 //自动创建子控件
                 toRemove = new List<string>();
-                foreach (string sKey in objects.Keys)
+                foreach (string key in objects.Keys)
                 {
-                    key = sKey;
                     if (objects[key].HasObjects)
                         toRemove.Add(key);
                 }
@@ -217,9 +214,8 @@ namespace altaTec.XmlConfiguration
 
 
                 //排序对象
-                foreach (string sKey in objects.Keys)
+                foreach (string key in objects.Keys)
                 {
-                    key = sKey;
                     AddOrderObjects(orderObjects, objects[key]);
                 }
 

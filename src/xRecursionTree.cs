@@ -132,8 +132,8 @@ namespace altaTec.XmlConfiguration
         {
             get
             {
-                // Values are concatenated without escaping, so an apostrophe in any field would
-                // break the single-quoted attribute.
+                // Values other than the root text are concatenated without escaping, so an
+                // apostrophe in one of them would break the single-quoted attribute.
                 string xml = "<obj ";
                 xml += "type='RecursionTree' ";
                 xml += GetXml();

@@ -59,12 +59,11 @@ namespace altaTec.XmlConfiguration
             }
             set
             {
-                IList<xReportBindingItem> list = value;
                 // Setting replaces every existing binding rather than appending to them.
                 this.BindingReset();
-                for (int i = 0; i < list.Count; i++)
+                for (int i = 0; i < value.Count; i++)
                 {
-                    this.AddBinding(list[i].RowIndex,list[i].CellIndex,list[i].ElementName );
+                    this.AddBinding(value[i].RowIndex,value[i].CellIndex,value[i].ElementName );
                 }
                 
             }
