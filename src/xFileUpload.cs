@@ -12,7 +12,7 @@ namespace altaTec.XmlConfiguration
         private string type = "FileUpload";
         public xFileUpload()
             : base() { }
-        #region IQueryControl 成员
+        #region IControl 成员
         
           /// <summary>
           /// Read-only type tag that names this control in the generated page definition.

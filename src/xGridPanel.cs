@@ -52,7 +52,7 @@ namespace altaTec.XmlConfiguration
             // Stored as text so it round-trips unchanged; any value other than exactly "true"
             // reads as false.
             set { this.autoResize = value ? "true" : "false"; }
-            get { return autoResize == "true" ? true : false; }
+            get { return autoResize == "true"; }
         }
         [Browsable(false)]
         public xGrid Grid

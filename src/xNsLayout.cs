@@ -55,7 +55,7 @@ namespace altaTec.XmlConfiguration
             {
                 // Only the exact lowercase string "true" counts as true; "True" or "1" read as
                 // false.
-                return autoResize == "true" ? true : false;
+                return autoResize == "true";
             }
             set
             {

@@ -10,7 +10,7 @@ namespace altaTec.XmlConfiguration
         private string type = "RichTextEditor";
         public xRichTextEditor()
             : base() { }
-        #region IQueryControl 成员
+        #region IControl 成员
         
           /// <summary>
           /// Read-only type tag that names this control in the generated page definition.

@@ -41,7 +41,7 @@ namespace altaTec.XmlConfiguration
             get
             {
                 // Only the exact lowercase string "true" is read as true.
-                return autoResize == "true" ? true : false;
+                return autoResize == "true";
             }
             set
             {
