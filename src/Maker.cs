@@ -151,16 +151,12 @@ namespace altaTec.XmlConfiguration
         /// <param name="path"></param>
         public string GetFileTextByPath(string path)
         {
-            StringBuilder doc = new StringBuilder();
             FileStream fsRead = File.OpenRead(path);// 创建文件流
             StreamReader srRead = new StreamReader(fsRead,Encoding.GetEncoding("gb2312"));// 创建读取流
-            while (!srRead.EndOfStream)
-            {
-                // The text is kept as it stands, line breaks included. The file is read as GB2312.
-                doc.Append(srRead.ReadToEnd());
-            }
+            // The text is kept as it stands, line breaks included. The file is read as GB2312.
+            string text = srRead.ReadToEnd();
             srRead.Close(); // 关闭读取
-            return doc.ToString();
+            return text;
         }
         /// <summary>
         /// 获得页对象

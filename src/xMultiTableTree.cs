@@ -35,17 +35,16 @@ namespace altaTec.XmlConfiguration
             rootNodeText = node.Attributes["rootNodeText"]==null?"root":node.Attributes["rootNodeText"].InnerText;
             int len = nodes.Count;
             // Layers are read in the order of the layers elements; other nodes are skipped.
-            XmlNode curNode = nodes[0];
             xMultiTableTreeLayer layer = null;
             for (int i = 0; i < len; i++)
             {
+                XmlNode curNode = nodes[i];
                 layer = new xMultiTableTreeLayer();
                 layer.DisplayField = curNode.Attributes["displayField"].InnerText;
                 layer.PrimaryKeyField = curNode.Attributes["primaryKeyField"].InnerText;
                 layer.ForeignKeyField = curNode.Attributes["foreignKeyField"].InnerText;
                 layer.DataEntity = (xDataEntity)Page.CreateObject(curNode.Attributes["dataEntity"].InnerText);
                 layers.Add(layer);
-                curNode = nodes[i + 1];
             }
             
         }

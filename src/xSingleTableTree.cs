@@ -34,15 +34,14 @@ namespace altaTec.XmlConfiguration
             rootNodeText = node.Attributes["rootNodeText"] == null ? "root" : node.Attributes["rootNodeText"].InnerText;
             int len = nodeList.Count;
             // Only the layer nodes are read; any other node between them is skipped.
-            XmlNode lnode=nodeList[0];
             xSingleTableTreeLayer layer=null;
             for (int i = 0; i < len;i++ )
             {
+                XmlNode lnode=nodeList[i];
                 layer=new xSingleTableTreeLayer();
                 layer.DisplayField=lnode.Attributes["displayField"].InnerText;
                 layer.ValueField=lnode.Attributes["valueField"].InnerText;
                 layers.Add(layer);
-                lnode = nodeList[i + 1];
             }
    
         }
