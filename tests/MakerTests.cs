@@ -84,13 +84,7 @@ namespace altaTec.XmlConfiguration.Tests
             Assert.Equal("EmpID_", ((xGrid)page.Objects["leaveGrid"]).Columns[0].DisplayField);
 
             // Leave is loaded first as a relation of Emp here, and still gets its foreign key.
-            db = TestDb.Create();
-            db.ExecuteNonQuery(File.ReadAllText(Path.Combine(TestDb.BaseDir, "entities.sql")));
-            db.ExecuteNonQuery("insert into _A02 (C01, C02, C03, C04, C05, C06, C10, C11, C12, C14) values ('3', 'LastLeaveID', '最近请假', 'Int', 'Relation', 'false', 'TextBox', 'TextBox', '', '4')");
-            Maker maker = new Maker(db, "b1", TestDb.TemplatesPath, "Staff");
-            maker.AddEntityName("Emp", "3");
-            maker.AddEntityName("Leave", "4");
-            maker.CreateEntities(db);
+            Maker maker = TestDb.CreateMaker(out db, "insert into _A02 (C01, C02, C03, C04, C05, C06, C10, C11, C12, C14) values ('3', 'LastLeaveID', '最近请假', 'Int', 'Relation', 'false', 'TextBox', 'TextBox', '', '4')");
             Assert.Equal("EmpID", ((xDataEntity)maker.GetPage("EmpList").Objects["Leave"]).ForeignKey);
         }
 

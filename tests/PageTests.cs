@@ -140,7 +140,8 @@ namespace altaTec.XmlConfiguration.Tests
             Assert.Equal("O'Brien", added.Header);
             Assert.Equal(ControlType.TextBox, added.EditorType);
         }
-            [Fact]
+
+        [Fact]
         public void RowEditFormFollowsAllowEdit()
         {
             xPage page = Load("<page id='p1' uiMode='' customUITo='' description=''>"

@@ -23,12 +23,14 @@ namespace altaTec.XmlConfiguration.Tests
 
         /// <summary>
         /// A Maker for business "b1" on the example's Staff template, its Emp and Leave entities
-        /// mapped to the sample entities 3 and 4.
+        /// mapped to the sample entities 3 and 4; the given SQL runs after the sample entities.
         /// </summary>
-        public static Maker CreateMaker(out eDbOperator db)
+        public static Maker CreateMaker(out eDbOperator db, params string[] sql)
         {
             db = Create();
             db.ExecuteNonQuery(File.ReadAllText(Path.Combine(BaseDir, "entities.sql")));
+            foreach (string s in sql)
+                db.ExecuteNonQuery(s);
             Maker maker = new Maker(db, "b1", TemplatesPath, "Staff");
             maker.AddEntityName("Emp", "3");
             maker.AddEntityName("Leave", "4");
